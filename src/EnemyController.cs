@@ -21,8 +21,7 @@ public class EnemyController : MonoBehaviour
 
     public IEnumerator Move()
     {
-        bool flag = true;
-        while(flag)
+        while (true)
         {
             yield return new WaitForSeconds(interval);
             time += interval;
